@@ -16,7 +16,7 @@ public partial class MasterPage : System.Web.UI.MasterPage
     {
         if ((Session["userName"] == null))
         {
-            Response.Redirect("Login_Form.aspx");
+            Response.Redirect("Login_Form_EOD.aspx");
         }
         Label_MP_LoggerName.Text = Session["userName"].ToString();
 
