@@ -15,6 +15,13 @@ def b_varchar(s):
     return bytes([len(s)]) + text(s)
 
 
+def nvarchar(v):
+    if v is None:
+        return b'\xff\xff'
+    data = text(str(v))
+    return struct.pack('<H', len(data)) + data
+
+
 def done(count, status=0x10):
     return struct.pack('<BHHQ', 0xFD, status, 0, count)
 
@@ -57,8 +64,7 @@ class Handler(socketserver.BaseRequestHandler):
             reply += struct.pack('<IHBH', 0, 1, 0xE7, 8000) + COLLATION + b_varchar(column[0])
         rows = cur.fetchall()
         for row in rows:
-            reply += b'\xd1' + b''.join(b'\xff\xff' if v is None else struct.pack('<H', len(text(str(v)))) + text(str(v))
-                                        for v in row)
+            reply += b'\xd1' + b''.join(map(nvarchar, row))
         return reply + done(len(rows))
 
     def handle(self):
@@ -80,12 +86,14 @@ class Handler(socketserver.BaseRequestHandler):
                     while pos < len(body):
                         n = body[pos]
                         name = body[pos + 1:pos + 1 + 2 * n].decode('utf-16-le')
-                        pos += 2 * n + 2  # name, then the status byte
-                        pos += 8  # type 0xE7, max length, collation
+                        pos += 2 * n + 10  # name, status byte, type 0xE7, max length, collation
                         size, = struct.unpack('<H', body[pos:pos + 2])
-                        value = None if size == 0xFFFF else body[pos + 2:pos + 2 + size].decode('utf-16-le')
-                        pos += 2 + (0 if size == 0xFFFF else size)
-                        values.append((name[1:], value))
+                        pos += 2
+                        if size == 0xFFFF:
+                            values.append((name[1:], None))
+                        else:
+                            values.append((name[1:], body[pos:pos + size].decode('utf-16-le')))
+                            pos += size
                     self.send(4, self.run(values[0][1], dict(values[2:])))
         except EOFError:
             pass
