@@ -44,7 +44,7 @@ public partial class Login_Form_EOD : System.Web.UI.Page
 
                 Session["userName"] = userid;
 
-                Response.Redirect("~/AllBalInfo.aspx");
+                Response.Redirect("~/AllBalInfo.aspx", false);
 
 
                 con.Close();
@@ -59,6 +59,7 @@ public partial class Login_Form_EOD : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            con.Close();
             Response.Write(ex.Message);
         }
 

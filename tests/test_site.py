@@ -25,6 +25,10 @@ def test_login():
     assert r.url.endswith('Login_Form_EOD.aspx') and called(r.text, 'alertme_LoginForm_WrongUserIDPassword')
     _, r = login()
     assert r.url.endswith('AllBalInfo.aspx') and '"ctl00_Label_MP_LoggerName">admin<' in r.text
+    login()
+    login()
+    # Each login closes its connection, so the pool keeps one open to the SQL Server stand-in on 1433.
+    assert len(re.findall(r'0100007F:0599 \S+ 01', open('/proc/net/tcp').read())) == 1
 
 
 def test_master_sends_a_visitor_without_a_session_to_login():
