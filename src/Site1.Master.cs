@@ -14,7 +14,7 @@ public partial class MasterPage : System.Web.UI.MasterPage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((Session["userName"] == null))
+        if (Session["userName"] == null)
         {
             Response.Redirect("Login_Form_EOD.aspx");
         }
