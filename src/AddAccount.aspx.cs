@@ -104,7 +104,7 @@ public partial class AddAccount : System.Web.UI.Page
         // placeholder.
         SqlCommand cmd = new SqlCommand("select distinct AN_Type from Account_Name", con);
         SqlDataAdapter objDA = new SqlDataAdapter(cmd);
-        DataSet objDS = new System.Data.DataSet();
+        DataSet objDS = new DataSet();
 
         // Fill opens and closes the connection itself when it is closed.
         objDA.Fill(objDS);
